@@ -29,12 +29,12 @@ namespace Obsalin
         public void ResetCount() => FrmPlugin.ResetCount();
 
         /// <summary>
-        /// There is no await, so FrmPlugin.Start runs synchronously and the task is already
-        /// complete when it is returned.
+        /// FrmPlugin.Start runs on a worker thread, so the host's thread is free during the run and
+        /// the task completes when the run ends.
         /// </summary>
         public async Task Start()
         {
-            FrmPlugin.Start();
+            await Task.Run(() => FrmPlugin.Start());
         }
     }
 }
