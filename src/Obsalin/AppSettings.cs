@@ -1,6 +1,3 @@
-using System.Diagnostics.CodeAnalysis;
-
-
 namespace Obsalin
 {
     public class AppSettings

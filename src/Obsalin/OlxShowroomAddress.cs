@@ -2,10 +2,6 @@
  * Holds a seller's showroom location, with every part, coordinates included, kept as text exactly
  * as received.
  */
-using System.Security.Cryptography;
-using Obsalin;
-using Newtonsoft.Json;
-
 namespace Obsalin
 {
     public class OlxShowroomAddress

@@ -4,10 +4,6 @@
  * attributes rename them. The picture list and the showroom address are separate types, filled in
  * the same deserialization pass.
  */
-using System.Security.Cryptography;
-using Obsalin;
-using Newtonsoft.Json;
-
 namespace Obsalin
 {
     public class OlxUserData

@@ -2,10 +2,6 @@
  * Holds one profile picture entry from a user's images array, with properties named after its JSON
  * keys.
  */
-using System.Security.Cryptography;
-using Obsalin;
-using Newtonsoft.Json;
-
 namespace Obsalin
 {
     public class OlxUserImages
