@@ -7,19 +7,17 @@ using System.Text;
 
 internal class Module1
 {
-    public static string SERT(string e, int n)
+    public static string SERT(string text, int key)
     {
         // Returns null unless the caller is in this same assembly, so only code inside it gets the
         // transformed text.
         if (Assembly.GetExecutingAssembly().FullName == Assembly.GetCallingAssembly().FullName)
         {
             StringBuilder decoded = new StringBuilder();
-            string source = e;
-            for (int index = 0; index < source.Length; index++)
+            for (int index = 0; index < text.Length; index++)
             {
-                char current = source[index];
                 // The XOR of a char and an int is an int, and the cast keeps only its low 16 bits.
-                decoded.Append((char)(current ^ n));
+                decoded.Append((char)(text[index] ^ key));
             }
 
             return decoded.ToString();
