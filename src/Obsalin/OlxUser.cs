@@ -7,8 +7,5 @@ namespace Obsalin
     {
         private OlxUserData _data;
         public OlxUserData data { get => _data; set => _data = value; }
-        public OlxUser()
-        {
-        }
     }
 }
